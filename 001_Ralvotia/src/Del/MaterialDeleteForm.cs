@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Ralvotia.Helper;
 
 #endregion using
 
@@ -275,7 +274,7 @@ namespace Ralvotia.Del
                 {
                     // Names are decoded before binding, so the grid shows the decoded text rather
                     // than the stored value.
-                    drrow["name"] = new Ralvotia.Helper.Other().JAPUncode(drrow["name"].ToString());
+                    drrow["name"] = new Other().JAPUncode(drrow["name"].ToString());
                 }
 
                 dataGridView1.DataSource = table;
@@ -410,7 +409,7 @@ namespace Ralvotia.Del
 
                 foreach (DataRow drrow in table.Rows)
                 {
-                    drrow["name"] = new Ralvotia.Helper.Other().JAPUncode(drrow["name"].ToString());
+                    drrow["name"] = new Other().JAPUncode(drrow["name"].ToString());
                 }
 
                 dataGridView1.DataSource = table;

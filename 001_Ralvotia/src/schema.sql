@@ -1,0 +1,8 @@
+CREATE TABLE SysConfig (dsjdj CURRENCY, dydj CURRENCY, dygsz CURRENCY, dzsdj CURRENCY, kfdh TEXT(50), mtvdj CURRENCY, shbkdj CURRENCY, tpdj CURRENCY, xzfs LONG, xzlj TEXT(255), yxdj CURRENCY, yydj CURRENCY, yygsz CURRENCY, rmbjf CURRENCY, jfdy1 CURRENCY, jfdy2 CURRENCY, jfgq1 CURRENCY, jfgq2 CURRENCY, yyjf LONG, dyjf LONG, dsjjf LONG, mtvjf LONG, dzsjf LONG, tpjf LONG, yxjf LONG, shbkjf LONG, skinstr TEXT(255), webstr TEXT(255), adstr MEMO, adcode MEMO);
+CREATE TABLE musicinfo (mid COUNTER PRIMARY KEY, musicname TEXT(255), kinds TEXT(50), [size] LONG, charm LONG, iscommend TEXT(10), [path] TEXT(255), musicnumber TEXT(20), filetype TEXT(10), encryptfilename TEXT(255), bkindname TEXT(50), fp TEXT(10));
+CREATE TABLE mtvinfo (id COUNTER PRIMARY KEY, mtvnumber TEXT(20), charm LONG);
+CREATE TABLE movieinfo (mid COUNTER PRIMARY KEY, movienumber TEXT(20), moviename TEXT(255), moviecast TEXT(255), movielanguage TEXT(50), moviekind TEXT(50), moviesize LONG, moviearea TEXT(50), moviebewrite MEMO, picpath TEXT(255), moviefiletype TEXT(10), encryptfilename TEXT(255), charm LONG);
+CREATE TABLE gameinfo (gid COUNTER PRIMARY KEY, gamenumber TEXT(20), gamename TEXT(255), filetype TEXT(10), encryptfilename TEXT(255));
+CREATE TABLE txtinfo (tid COUNTER PRIMARY KEY, txtnumber TEXT(20), txtname TEXT(255), filetype TEXT(10), encryptfilename TEXT(255), kinds TEXT(50));
+CREATE TABLE bkinfo (bid COUNTER PRIMARY KEY, bknumber TEXT(20), bkname TEXT(255), filetype TEXT(10), encryptfilename TEXT(255), kinds TEXT(50));
+CREATE TABLE hdown (hid COUNTER PRIMARY KEY, hrq TEXT(50), htype LONG, hvip LONG, hname TEXT(255), hdj CURRENCY, hxh LONG);
