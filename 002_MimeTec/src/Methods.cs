@@ -774,7 +774,7 @@ namespace MimeTec
             //数字类型
             if (IsNumeric(value))
             {
-                if (value.Equals(0))
+                if (Convert.ToDouble(value) == 0)
                 {
                     return false;
 

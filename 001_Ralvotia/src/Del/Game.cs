@@ -277,7 +277,7 @@ namespace Ralvotia.Del
             // A RowIndex of -1 is the header row. Removing a row only takes it off the deletion
             // list and leaves the database untouched.
             if (e.RowIndex > -1)
-                dataGridView1.Rows.RemoveAt(e.RowIndex);
+                ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Delete();
         }
 
         private void btnquit_Click(object sender, EventArgs e)

@@ -307,7 +307,7 @@ namespace Ralvotia.Del
             {
                 // Removing the row from the grid also takes it out of the set that the delete
                 // buttons act on, since they loop over the grid rows only.
-                dataGridView1.Rows.RemoveAt(e.RowIndex);
+                ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Delete();
             }
 
         }

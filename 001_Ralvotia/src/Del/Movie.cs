@@ -49,7 +49,7 @@ namespace Ralvotia.Del
             // button is pressed.
             if (e.RowIndex > -1)
             {
-                this.dataGridView1.Rows.RemoveAt(e.RowIndex);
+                ((DataRowView)this.dataGridView1.Rows[e.RowIndex].DataBoundItem).Delete();
             }
         }
 

@@ -64,7 +64,7 @@ namespace Ralvotia.Del
         {
             if (e.RowIndex > -1)
             {
-                dataGridView1.Rows.RemoveAt(e.RowIndex);
+                ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Delete();
             }
         }
 
