@@ -113,6 +113,12 @@ static class Kiosk
                 if (form.Modal && form.Visible && !done.Contains(form) && queue.Count > 0)
                 {
                     done.Add(form);
+                    // Mono's message box draws its text itself; the dialogs show it in labels.
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (text != null)
+                    {
+                        seen.Add((string)text.GetValue(form));
+                    }
                     foreach (Control c in form.Controls)
                     {
                         if (c is Label)
