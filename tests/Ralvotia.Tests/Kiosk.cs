@@ -55,7 +55,7 @@ static class Kiosk
     /// </summary>
     public static void Exec(string sql, params object[] values)
     {
-        DataHelper.GetDataTable("select 1");
+        DataHelper.ExecuteScalar("select 1");
         Type helper = typeof(DataHelper);
         object sync = helper.GetField("Sync", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         IData data = (IData)helper.GetField("data", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
