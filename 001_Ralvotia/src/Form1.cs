@@ -50,7 +50,9 @@ namespace Ralvotia
             catch (ObjectDisposedException)
             {
             }
-            // An expired trial has called Application.Exit, which disposes this form.
+            // An expired trial calls Application.Exit in the splash's Load, which disposes the
+            // splash (ShowDialog then throws on Mono) and this form. Its menu is dropped so that
+            // Mono does not attach it to the destroyed window, and nothing more is shown.
             if (this.IsDisposed)
             {
                 this.Menu = null;

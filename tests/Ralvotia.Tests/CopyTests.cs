@@ -49,7 +49,7 @@ public class CopyTests : IDisposable
         File.WriteAllText(song.DLrcPath, "[00:01]");
         form.UDM.AddDownFile(song);
         form.UDM.AddDownFile(song);
-        Kiosk.Pump(() => Kiosk.Scalar("select count(*) from hdown").ToString() == "2");
+        Kiosk.Pump(() => DataHelper.ExecuteScalar("select count(*) from hdown").ToString() == "2");
 
         Assert.Equal("10001", File.ReadAllText(Path.Combine(local, "My Music", "歌.MP3")));
         Assert.Equal("[00:01]", File.ReadAllText(Path.Combine(local, "My Music", "歌.lrc")));
@@ -59,7 +59,7 @@ public class CopyTests : IDisposable
         Assert.Equal("歌.MP3", row.Rows[0]["hname"].ToString());
         Assert.Equal(1.5m, Convert.ToDecimal(row.Rows[0]["hdj"]));
         Assert.Equal("7", row.Rows[0]["hxh"].ToString());
-        Assert.Equal("5", Kiosk.Scalar("select charm from musicinfo").ToString());
+        Assert.Equal("5", DataHelper.ExecuteScalar("select charm from musicinfo").ToString());
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public class CopyTests : IDisposable
         DownClass missing = Item(DownType.电影, "6", "gone.rmvb");
         File.Delete(missing.DPath);
         form.UDM.AddDownFile(missing);
-        Kiosk.Pump(() => Kiosk.Scalar("select count(*) from hdown").ToString() == "6");
+        Kiosk.Pump(() => DataHelper.ExecuteScalar("select count(*) from hdown").ToString() == "6");
 
         Assert.True(File.Exists(Path.Combine(local, "Video", "film.rmvb")));
         Assert.True(File.Exists(Path.Combine(local, "Ebook", "book.txt")));
@@ -95,7 +95,7 @@ public class CopyTests : IDisposable
         DownLoadIng copier = form._LocalPath._DownLoadIng;
         Kiosk.Pump(() => !copier.IsStop);
         form.UDM.AddDownFile(Item(DownType.电影, "3", "film3.rmvb"));
-        Kiosk.Pump(() => Kiosk.Scalar("select count(*) from hdown").ToString() == "1");
+        Kiosk.Pump(() => DataHelper.ExecuteScalar("select count(*) from hdown").ToString() == "1");
 
         Assert.Equal(new[] { "film3.rmvb" }, Directory.GetFiles(Path.Combine(local, "Video")).Select(Path.GetFileName));
     }

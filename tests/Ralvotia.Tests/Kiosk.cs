@@ -76,11 +76,6 @@ static class Kiosk
         }
     }
 
-    public static object Scalar(string sql)
-    {
-        return DataHelper.ExecuteScalar(sql);
-    }
-
     /// <summary>
     /// Pumps the window's messages until the condition holds; fails after 15 seconds.
     /// </summary>

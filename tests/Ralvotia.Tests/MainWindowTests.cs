@@ -56,7 +56,7 @@ public class MainWindowTests : IDisposable
         Assert.Equal("song", File.ReadAllText(Path.Combine(local, "My Music", "歌ガ.mp3")));
         Assert.Equal("lyric", File.ReadAllText(Path.Combine(local, "My Music", "歌ガ.lrc")));
         Assert.Equal("film", File.ReadAllText(Path.Combine(local, "Video", "片.rmvb")));
-        Assert.Equal("2", Convert.ToDecimal(Kiosk.Scalar("select hdj from hdown where htype=0")).ToString());
+        Assert.Equal("2", Convert.ToDecimal(DataHelper.ExecuteScalar("select hdj from hdown where htype=0")).ToString());
         TreeView tree = Kiosk.Field<TreeView>(form, "treeView1");
         Assert.Equal(Program._SysConfigClass.xzlj, tree.Nodes[0].Text);
         Assert.Equal(2, tree.Nodes[0].Nodes.Count);
