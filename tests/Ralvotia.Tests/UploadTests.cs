@@ -107,17 +107,22 @@ public class UploadTests : IDisposable
     }
 
     [Fact]
-    public void NumbersJumpFrom49999To100001AndNamesInTheDatabaseAreDropped()
+    public void NumbersJumpFrom49999To100001AndEncodedNamesInTheDatabaseAreDropped()
     {
-        Kiosk.Exec("insert into musicinfo(musicnumber,musicname) values(?,?)", "49998", "旧.mp3");
+        char ga = (char)12460;
+        Kiosk.Exec("insert into musicinfo(musicnumber,musicname) values(?,?)", "49998", "[7]旧.mp3");
         Kiosk.Exec("insert into musicinfo(musicnumber,musicname) values(?,?)", "9", "九.mp3");
 
-        Upload(Source("a", "新.mp3", "a"), Source("a", "旧.mp3", "b"), Source("a", "另.mp3", "c"));
+        // The folder dialog and Directory.GetFiles give '/' paths here.
+        Upload(new[] { Source("a", "新.mp3", "a"), Source("a", ga + "旧.mp3", "b"), Source("a", "另.mp3", "c"),
+            Source("a", "另.lrc", "[00:02]") }.Select(p => p.Replace('\\', '/')).ToArray());
 
         DataRow[] rows = Songs("49998", "9", "49999", "100002");
         Assert.Equal("新.mp3", rows[2]["musicname"]);
+        Assert.Equal("x", rows[2]["fp"]);
         Assert.Equal("另.mp3", rows[3]["musicname"]);
         Assert.Equal("c", File.ReadAllText(Path.Combine(songs, "100002")));
+        Assert.Equal("[00:02]", File.ReadAllText(Path.Combine(songs, "另.lrc")));
         Assert.False(File.Exists(Path.Combine(songs, "100001")));
     }
 }

@@ -495,7 +495,7 @@ namespace Ralvotia.UpLoad
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colpath"].Value = s[i];
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colbh"].Value = "";
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colname"].Value =
-                                s[i].Substring(s[i].LastIndexOf("\\") + 1, s[i].Length - s[i].LastIndexOf("\\") - 1);
+                                s[i].Substring(s[i].LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colgs"].Value = "lrc";
                         }
                         else if (s[i].Substring(s[i].LastIndexOf(".") + 1, s[i].Length - s[i].LastIndexOf(".") - 1).Trim()
@@ -528,7 +528,7 @@ namespace Ralvotia.UpLoad
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colpath"].Value = s[i];
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colbh"].Value = MaxCode.ToString();
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colname"].Value =
-                                s[i].Substring(s[i].LastIndexOf("\\") + 1, s[i].Length - s[i].LastIndexOf("\\") - 1);
+                                s[i].Substring(s[i].LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colgs"].Value = "mp3";
                             dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["colsize"].Value = fi.Length.ToString();
                         }
@@ -642,8 +642,8 @@ namespace Ralvotia.UpLoad
                 }
                 //判断文件是否在数据库中已经存在
                 cnt1 = 0;
-                // The database check compares the raw file name against musicname.
-                object a = DataHelper.ExecuteScalar("select count(1) from musicinfo where musicname='" + SqlText(FName) + "'");
+                // The database check compares the encoded file name, as SaveDB stores it, against musicname.
+                object a = DataHelper.ExecuteScalar("select count(1) from musicinfo where musicname='" + SqlText(new Other().JAPEncode(FName)) + "'");
                 if (a != null)
                 {
                     cnt1 = Convert.ToInt32(a);
