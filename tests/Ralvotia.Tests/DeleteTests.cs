@@ -82,9 +82,12 @@ public class DeleteTests : IDisposable
         get { return table == "movieinfo"; }
     }
 
+    /// <summary>
+    /// The library file of a record, under its stored (encrypted) name, which is not its number.
+    /// </summary>
     private string Stored(string number)
     {
-        return Path.Combine(Application.StartupPath, "上传资源库", folder, number);
+        return Path.Combine(Application.StartupPath, "上传资源库", folder, "e" + number);
     }
 
     /// <summary>
@@ -93,11 +96,11 @@ public class DeleteTests : IDisposable
     private void Insert(string number, string name)
     {
         string prefix = table.Replace("info", "");
-        Kiosk.Exec("insert into " + table + "(" + prefix + "number," + prefix + "name,encryptfilename) values(?,?,?)", number, name, folder + "\\" + number);
+        Kiosk.Exec("insert into " + table + "(" + prefix + "number," + prefix + "name,encryptfilename) values(?,?,?)", number, name, folder + "\\e" + number);
         File.WriteAllText(Stored(number), number);
         if (Movies)
         {
-            Kiosk.Exec("update movieinfo set picpath=? where movienumber=?", folder + "\\" + number + ".jpg", number);
+            Kiosk.Exec("update movieinfo set picpath=? where movienumber=?", folder + "\\e" + number + ".jpg", number);
             File.WriteAllText(Stored(number + ".jpg"), number);
         }
     }
@@ -123,11 +126,12 @@ public class DeleteTests : IDisposable
     }
 
     [Theory]
-    [InlineData("movieinfo")]
-    [InlineData("gameinfo")]
-    [InlineData("txtinfo")]
-    [InlineData("bkinfo")]
-    public void DeleteRemovesTheFoundRowsButTheDoubleClickedOne(string table)
+    [InlineData("movieinfo", false)]
+    [InlineData("gameinfo", false)]
+    [InlineData("txtinfo", false)]
+    [InlineData("bkinfo", false)]
+    [InlineData("gameinfo", true)]
+    public void DeleteRemovesTheFoundRowsButTheDoubleClickedOne(string table, bool close)
     {
         Open(table);
         Insert("101", "雨[7]一");
@@ -141,9 +145,13 @@ public class DeleteTests : IDisposable
 
         Kiosk.Call(dialog, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
         Kiosk.Answer(Kiosk.Press("Yes"), Kiosk.Press("OK"));
-        Kiosk.Call(dialog, "btnok_Click", null, null);
+        Kiosk.Call(dialog, close ? "btnokquit_Click" : "btnok_Click", null, null);
 
-        Assert.Empty(Codes());
+        Assert.Equal(close, dialog.IsDisposed);
+        if (!close)
+        {
+            Assert.Empty(Codes());
+        }
         string prefix = table.Replace("info", "");
         Assert.Equal(new[] { "101", "103" },
             DataHelper.GetDataTable("select " + prefix + "number from " + table + " order by 1").Rows.Cast<DataRow>().Select(r => r[0].ToString()));

@@ -296,13 +296,13 @@ namespace Ralvotia.Del
             {
                 
                     // Every row still in the grid is deleted. The record is found by the hidden
-                    // gid column, and the file name is built from the code column.
+                    // gid column, and the file by the stored file name in the hidden path column.
                     for (int i = 0; i < dataGridView1.Rows.Count; i++)
                     {
                         DataHelper.ExecuteNonQuery("delete from gameinfo where gid = " + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
-                        if (File.Exists(Application.StartupPath + "\\上传资源库\\游戏\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                        if (File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                         {
-                            File.Delete(Application.StartupPath + "\\上传资源库\\游戏\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());
+                            File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());
                         }
                     }
                    // Clearing the grid keeps the same rows from being deleted twice when the
@@ -322,9 +322,9 @@ namespace Ralvotia.Del
 
                         DataHelper.ExecuteNonQuery("delete from gameinfo where gid = " + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
 
-                        if (File.Exists(Application.StartupPath + "\\上传资源库\\游戏\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                        if (File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                         {
-                            File.Delete(Application.StartupPath + "\\上传资源库\\游戏\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());
+                            File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());
                         }
                      }
               

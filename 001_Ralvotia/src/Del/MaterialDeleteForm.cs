@@ -337,9 +337,9 @@ namespace Ralvotia.Del
                     // removed from the grid are never visited.
                     DataHelper.ExecuteNonQuery("delete from bkinfo where bid = "
                         + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
-                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\学习资料\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                     {
-                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\学习资料\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());     //删除实体                       
+                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());     //删除实体                       
                     }
                 }
                 // Clearing the grid means a second click has nothing left to delete. The dialog
@@ -361,9 +361,9 @@ namespace Ralvotia.Del
 
                     DataHelper.ExecuteNonQuery("delete from bkinfo where bid = "
                         + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
-                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\学习资料\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                     {
-                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\学习资料\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());     //删除实体                       
+                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());     //删除实体                       
                     }
                 }
                 MessageBox.Show("删除成功.", "提示");

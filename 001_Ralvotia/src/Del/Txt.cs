@@ -92,13 +92,13 @@ namespace Ralvotia.Del
             {
                 for (int i = 0; i < dataGridView1.Rows.Count; i++)
                 {
-                    // The database record goes first, then the file named by the code column under
-                    // the upload e-book folder.
+                    // The database record goes first, then the file stored under the name in the
+                    // hidden path column.
                     DataHelper.ExecuteNonQuery("delete from txtinfo where tid = " + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
 
-                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\电子书\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                     {
-                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\电子书\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());
+                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());
                     }
                 }
                 dataGridView1.DataSource = null;
@@ -114,9 +114,9 @@ namespace Ralvotia.Del
                 {
                     DataHelper.ExecuteNonQuery("delete from txtinfo where tid = " + dataGridView1.Rows[i].Cells["colmid"].Value.ToString());
 
-                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\电子书\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString()))
+                    if (System.IO.File.Exists(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString()))
                     {
-                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\电子书\\" + dataGridView1.Rows[i].Cells["colbh"].Value.ToString());
+                        System.IO.File.Delete(Application.StartupPath + "\\上传资源库\\" + dataGridView1.Rows[i].Cells["colpath"].Value.ToString());
                     }
                 }
                 MessageBox.Show("删除成功.", "提示");
