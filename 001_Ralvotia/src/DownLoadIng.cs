@@ -15,7 +15,7 @@ namespace Ralvotia
         public System.Collections.ArrayList ALRecord=new System.Collections.ArrayList();
         private DownLoadIng.DSetDownInfo j;
         public bool IsStop = false;
-        System.Collections.Queue QuDown = new System.Collections.Queue();
+        System.Collections.Queue QuDown = System.Collections.Queue.Synchronized(new System.Collections.Queue());
         System.Threading.AutoResetEvent autoResetEvent;
         public DownLoadIng()
         {
@@ -39,9 +39,9 @@ namespace Ralvotia
 
         private void DownLoadIng_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The window is never closed by the user; it is only hidden and shown by the copy
-            // thread.
-            e.Cancel = true;
+            // The window is never closed by the user (or by Close); it is only hidden and shown by
+            // the copy thread. An application exit or a Windows shutdown closes it.
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
         }
 
         private void DownLoadIng_Load(object sender, EventArgs e)
@@ -86,7 +86,8 @@ namespace Ralvotia
                     }
                     else
                     {
-                        // The queue is shared with AddDown on the UI thread without a lock.
+                        // The queue is shared with AddDown on the UI thread through its
+                        // synchronized wrapper.
                         progressBar1.Invoke(new DSetProValue(SetProValue), new object[] { QuDown.Count, 1 });
                         DownClass dc = (DownClass)QuDown.Dequeue();
                         CopyFileToDisk(dc);
@@ -183,11 +184,11 @@ namespace Ralvotia
                     // The download is logged even when the source file was missing.
                     SaveDB(dc);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any exception in the copy is reported as lack of drive space and stops the
+                    // Any exception in the copy is reported with its own message and stops the
                     // rest of the queue.
-                    MessageBox.Show("U盘空间不够,请换一个U盘.","提示");
+                    MessageBox.Show(ex.Message,"提示");
                     IsStop = true;
                 }
             }

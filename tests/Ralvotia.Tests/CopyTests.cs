@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Ralvotia;
 using Xunit;
 
@@ -98,5 +99,17 @@ public class CopyTests : IDisposable
         Kiosk.Pump(() => DataHelper.ExecuteScalar("select count(*) from hdown").ToString() == "1");
 
         Assert.Equal(new[] { "film3.rmvb" }, Directory.GetFiles(Path.Combine(local, "Video")).Select(Path.GetFileName));
+    }
+
+    [Fact]
+    public void TheCopyWindowRefusesOnlyTheUsersClose()
+    {
+        DownLoadIng copier = form._LocalPath._DownLoadIng;
+        foreach (CloseReason reason in new[] { CloseReason.UserClosing, CloseReason.ApplicationExitCall, CloseReason.WindowsShutDown })
+        {
+            FormClosingEventArgs e = new FormClosingEventArgs(reason, false);
+            Kiosk.Call(copier, "DownLoadIng_FormClosing", copier, e);
+            Assert.Equal(reason == CloseReason.UserClosing, e.Cancel);
+        }
     }
 }
