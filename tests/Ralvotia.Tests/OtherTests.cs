@@ -38,6 +38,8 @@ public class OtherTests
         string encoded = other.JAPEncode(name);
         Assert.Equal("a[0]b[7][9]カツ[53][55][7]", encoded);
         Assert.Equal(name, other.JAPUncode(encoded));
-        Assert.Equal("[56]ガ", other.JAPUncode("[56][7]"));
+        Assert.Equal("[57]ガ", other.JAPUncode("[57][7]"));
+        // A [ of the name itself is escaped too, so a bracketed number in it comes back.
+        Assert.Equal("歌[1] [56]ガ[", other.JAPUncode(other.JAPEncode("歌[1] [56]ガ[")));
     }
 }
