@@ -95,7 +95,7 @@ public class CatalogueTests : IDisposable
     }
 
     [Fact]
-    public void GameMenuFillsEverySlotOfTheShippedTemplatesAndAddsABlankPageAfterAFullOne()
+    public void GameMenuFillsEverySlotOfTheShippedTemplatesAndStopsAfterTheLastFullPage()
     {
         for (int i = 1; i <= 160; i++)
         {
@@ -106,9 +106,9 @@ public class CatalogueTests : IDisposable
         Kiosk.Call(form, "menuPrintGame_Click", form, EventArgs.Empty);
 
         string dir = Path.Combine(Program.APPPath, "打印", "游戏");
-        Assert.Equal(new[] { "game.jpg", "游戏0001.html", "游戏0002.html", "游戏0003.html" }, Files(dir));
-        string[] pages = Enumerable.Range(1, 3).Select(p => Read(dir, "游戏", p)).ToArray();
-        for (int p = 0; p < 3; p++)
+        Assert.Equal(new[] { "game.jpg", "游戏0001.html", "游戏0002.html" }, Files(dir));
+        string[] pages = Enumerable.Range(1, 2).Select(p => Read(dir, "游戏", p)).ToArray();
+        for (int p = 0; p < 2; p++)
         {
             Assert.DoesNotContain("@", pages[p]);
             Assert.Contains("第" + (p + 1) + "页", pages[p]);
@@ -121,7 +121,7 @@ public class CatalogueTests : IDisposable
             Assert.Contains(">S" + row.ToString("000") + "<", pages[(row - 1) / 80]);
             Assert.Contains(">名" + row.ToString("000") + "<", pages[(row - 1) / 80]);
         }
-        Assert.Equal(new[] { 0, 0, 80 }, pages.Select(p => Count(p, "&nbsp;")));
+        Assert.Equal(new[] { 0, 0 }, pages.Select(p => Count(p, "&nbsp;")));
     }
 
     [Fact]

@@ -50,13 +50,14 @@ namespace Ralvotia.GetHtml
             {
             }
             Directory.CreateDirectory(Path);
-            // File.Copy throws if game.jpg already exists, which is why the folder is emptied
-            // first.
-            File.Copy(BGStr, Path + "\\game.jpg");
+            // The folder may not have been emptied (a file in it was in use), so an old game.jpg
+            // is overwritten.
+            File.Copy(BGStr, Path + "\\game.jpg", true);
 
             if (kname == "全部")
             {
                 DataTable tkname = DataHelper.GetDataTable("select filetype from gameinfo group by filetype");
+                if (tkname != null)
                 foreach (DataRow dr in tkname.Rows)
                 {
                     if (dr["filetype"] != null && dr["filetype"].ToString() != "")
@@ -94,9 +95,8 @@ namespace Ralvotia.GetHtml
                 int k = 0;
                 bool kE = true;
                 bool ki = true;
-                // A page is written even when it ends exactly on the last row: with 80 rows the
-                // first page fills all slots, kE stays true and a second page of blanks is
-                // written.
+                // Pages are written until the rows run out: with 80 rows the first page fills all
+                // slots and is the last.
                 while (kE)
                 {
                     // Odd pages use TempStr and even pages TempStr2, restarting with TempStr for
@@ -129,6 +129,7 @@ namespace Ralvotia.GetHtml
                             k++;
                         }
                     }
+                    kE = k < Table.Rows.Count;
                     Str = Str.Replace("@p@", "第" + page + "页".ToString());
                     string st = "";
                     // Puts each character of the type name on its own line for a vertical title.

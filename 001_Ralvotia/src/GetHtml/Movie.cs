@@ -80,7 +80,7 @@ namespace Ralvotia.GetHtml
 						drnew["moviekind"]=dr["moviekind"].ToString();
 						try
 						{
-							drnew["moviesize"]=(System.Convert.ToInt32(dr["moviesize"].ToString())/1024/1024).ToString()+"M";
+							drnew["moviesize"]=(System.Convert.ToInt64(dr["moviesize"].ToString())/1024/1024).ToString()+"M";
 						}
 						catch
 						{                            

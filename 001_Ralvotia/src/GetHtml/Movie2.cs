@@ -191,7 +191,7 @@ namespace Ralvotia.GetHtml
                     }
                     Html += "<tr>";
                     Html += "<td width='33' style='color:red'><font size='-1' >" + Table.Rows[i]["movienumber"].ToString() + "</font></td>";
-                    Html += "<td width='227' style='color:blue' title='" + Table.Rows[i]["moviename"].ToString() + "'>" + strTemp + "</td>";
+                    Html += "<td width='227' style='color:blue' title='" + Table.Rows[i]["moviename"].ToString().Replace("'", "&#39;") + "'>" + strTemp + "</td>";
                     Html += "</tr>";
 
                 }

@@ -452,9 +452,8 @@ namespace Ralvotia.UpLoad
         {
             if (rbfile.Checked)
             {
-                openFileDialog1.ShowDialog();
-                // FileName is empty when the dialog is cancelled, so nothing is added.
-                if (openFileDialog1.FileName.Length > 0)
+                // A cancelled dialog keeps the last selection, so nothing is added unless OK.
+                if (openFileDialog1.ShowDialog() == DialogResult.OK && openFileDialog1.FileName.Length > 0)
                 {
                     txtmusicsl.Text = "0";
                     AddMusic(openFileDialog1.FileNames);
@@ -464,8 +463,7 @@ namespace Ralvotia.UpLoad
             }
             else
             {
-                folderBrowserDialog1.ShowDialog();
-                if (folderBrowserDialog1.SelectedPath.Length > 0)
+                if (folderBrowserDialog1.ShowDialog() == DialogResult.OK && folderBrowserDialog1.SelectedPath.Length > 0)
                 {
                     txtmusicsl.Text = "0";
                     AddMusic(folderBrowserDialog1.SelectedPath);
