@@ -37,6 +37,8 @@ namespace MimeTec
         /// <returns>对应的拼音简码（第一位大写字母）</returns>
         public static char GetPY(char C)
         {
+            // The thread's culture is set to zh-CN for the comparisons and given back at the end.
+            System.Globalization.CultureInfo OldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
                 if (C >= 0 && C <= 256) return C;
@@ -74,6 +76,10 @@ namespace MimeTec
             catch (Exception Z)
             {
                 throw Z;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = OldCulture;
             }
         }
 
@@ -152,9 +158,13 @@ namespace MimeTec
             {
                 case TypeCode.Boolean:
                 case TypeCode.Byte:
+                case TypeCode.SByte:
                 case TypeCode.Int16:
                 case TypeCode.Int32:
                 case TypeCode.Int64:
+                case TypeCode.UInt16:
+                case TypeCode.UInt32:
+                case TypeCode.UInt64:
                 case TypeCode.Single:
                 case TypeCode.Double:
                 case TypeCode.Decimal:
@@ -414,14 +424,16 @@ namespace MimeTec
                 return false;
             if (strArr[1].Length == 0)
                 return false;
-            if (!IsCharString(strArr[0]))
+            // Letters and digits, also dots, underscores and hyphens, before the @; letters,
+            // digits and hyphens in each part of the domain.
+            if (!IsCharString(strArr[0].Replace(".", "").Replace("_", "").Replace("-", "")))
                 return false;
             string[] strArrDot = strArr[1].Split('.');
             if (strArrDot.Length == 0)
                 return false;
             foreach (string str in strArrDot)
             {
-                if (!IsCharString(str))
+                if (!IsCharString(str.Replace("-", "")))
                     return false;
             }
             return true;

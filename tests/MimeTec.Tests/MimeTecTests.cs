@@ -110,13 +110,15 @@ public class MimeTecTests
     }
 
     [Fact]
-    public void IsEmailWantsOneAtAndLettersOrDigitsBetweenTheDots()
+    public void IsEmailWantsOneAtAndNoEmptyPartBetweenTheDots()
     {
         Assert.True(Methods.IsEmail(" user1@mail.example.cn "));
+        Assert.True(Methods.IsEmail("first.last_2-x@my-mail.example.cn"));
         Assert.False(Methods.IsEmail("a@b@c.com"));
         Assert.False(Methods.IsEmail("@b.com"));
         Assert.False(Methods.IsEmail("a@"));
-        Assert.False(Methods.IsEmail("a.b@c.com"));
+        Assert.False(Methods.IsEmail("a b@c.com"));
+        Assert.False(Methods.IsEmail("a@c_d.com"));
         Assert.False(Methods.IsEmail("a@b..com"));
     }
 
@@ -269,13 +271,13 @@ public class MimeTecTests
         Assert.Null(tree.GetSelectedNode());
     }
 
-    private static Bitmap Paint(LinearGradientMode mode)
+    private static Bitmap Paint(LinearGradientMode mode, int width = 100)
     {
         Bitmap bitmap = new Bitmap(100, 40);
         using (LinearGradientLabel label = new LinearGradientLabel())
         using (Graphics g = Graphics.FromImage(bitmap))
         {
-            label.Size = bitmap.Size;
+            label.Size = new Size(width, bitmap.Height);
             label.BeginColor = Color.Red;
             label.EndColor = Color.Blue;
             label.GradientDirectionMode = mode;
@@ -302,6 +304,11 @@ public class MimeTecTests
             Near(Color.Blue, across.GetPixel(98, 20));
             Near(Color.Red, down.GetPixel(98, 1));
             Near(Color.Blue, down.GetPixel(1, 38));
+        }
+        // A label of no width (docked or sized to nothing) paints no gradient, and no error.
+        using (Bitmap empty = Paint(LinearGradientMode.Horizontal, 0))
+        {
+            Assert.Equal(0, empty.GetPixel(1, 20).A);
         }
     }
 }

@@ -139,10 +139,12 @@ namespace MimeTec.Data
             string MM = sysDate.Month.ToString("00");
             string DD = sysDate.Day.ToString("00");
             
-            string sql = "Select CodeNumber From Sys_CodeSet Where (CodeSet=? And UserCode=? And CodeDate=#" + sysDate.ToShortDateString() + "#)";
+            // The date is a parameter: a #date# literal is read month first whatever the culture.
+            string sql = "Select CodeNumber From Sys_CodeSet Where (CodeSet=? And UserCode=? And CodeDate=?)";
             ClearParameter();
             AddParameter("@CodeSet", CodeSet ?? "");
             AddParameter("@UserCode", UserCode ?? "");
+            AddParameter("@CodeDate", sysDate);
             
             // Null means there is no counter row yet for this code set, user and day, so numbering
             // starts at 1.
@@ -151,10 +153,10 @@ namespace MimeTec.Data
             {
                 cn = 1;
 
-                // The insert reuses the SELECT's parameters, CodeSet then UserCode, which match
-                // the order of its ? placeholders.
+                // The insert reuses the SELECT's parameters, CodeSet, UserCode then CodeDate,
+                // which match the order of its ? placeholders.
                 sql = "Insert Into Sys_CodeSet(CodeSet,UserCode,CodeNumber,CodeDate) Values(?,?," + 
-                     cn.ToString().Trim() + ",'" + sysDate.ToShortDateString() + "')";
+                     cn.ToString().Trim() + ",?)";
             }
             else
             {
@@ -162,20 +164,20 @@ namespace MimeTec.Data
                 // numeric type throws InvalidCastException.
                 cn = (int)cn + 1;
                 sql = "Update Sys_CodeSet Set CodeNumber=" + 
-                    cn.ToString().Trim() + ",CodeDate=#" + sysDate.ToShortDateString() +
-                    "# Where UserCode=? And CodeSet=?";
-                // Parameters are re-added because the UPDATE's placeholders are in the reverse
-                // order: UserCode, then CodeSet.
+                    cn.ToString().Trim() + " Where UserCode=? And CodeSet=? And CodeDate=?";
+                // Parameters are re-added because the UPDATE's placeholders are in another
+                // order: UserCode, CodeSet, then CodeDate, so only today's row is counted on.
                 ClearParameter();
                 AddParameter("@UserCode", UserCode ?? "");
                 AddParameter("@CodeSet", CodeSet ?? "");
+                AddParameter("@CodeDate", sysDate);
             }
             ExecuteNonQuery(sql);
             ClearParameter();
 
             // The "###" prefix provides the '#' padding for user codes shorter than three
             // characters before the right three are taken.
-            UserCode = "###" + UserCode.Trim();
+            UserCode = "###" + (UserCode ?? "").Trim();
             UserCode = Methods.SubRight(UserCode, 3);
             
             // cn may hold a boxed int or an int, and Convert accepts both. "0000" pads to four
@@ -221,10 +223,16 @@ namespace MimeTec.Data
             }
             Cmd.CommandText = sql;
             Cmd.CommandType = commandType;
-            RecordsEffected = Cmd.ExecuteNonQuery();
-            if (Trans == null)
+            try
             {
-                Con.Close();
+                RecordsEffected = Cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                if (Trans == null)
+                {
+                    Con.Close();
+                }
             }
             return RecordsEffected;
         }
@@ -254,10 +262,16 @@ namespace MimeTec.Data
             }
             Cmd.CommandText = sql;
             Cmd.CommandType = commandType;
-            Value = Cmd.ExecuteScalar();
-            if (Trans == null)
+            try
             {
-                Con.Close();
+                Value = Cmd.ExecuteScalar();
+            }
+            finally
+            {
+                if (Trans == null)
+                {
+                    Con.Close();
+                }
             }
             return Value;
         }

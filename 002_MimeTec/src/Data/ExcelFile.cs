@@ -113,6 +113,7 @@ namespace MimeTec.Data
                         // associates with .xls.
                         pr.StartInfo.FileName = FilePath;
                         pr.Start();
+                        pr.Dispose();
                     }
                     return true;
                 }

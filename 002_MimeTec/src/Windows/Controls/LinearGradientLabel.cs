@@ -84,11 +84,14 @@ namespace MimeTec.Windows.Controls
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			// The brush spans the whole client area. A zero Width or Height makes
-			// LinearGradientBrush throw ArgumentException.
-			LinearGradientBrush brush=new LinearGradientBrush(new Rectangle(0,0,Width,Height),beginColor,endColor,linearGradientMode);
-			//使用刷子绘图
-			e.Graphics.FillRectangle(brush,new Rectangle(0,0,Width,Height));
+			// The brush spans the whole client area. A zero Width or Height would make
+			// LinearGradientBrush throw ArgumentException, so an empty label gets no fill.
+			if(Width>0 && Height>0)
+			using(LinearGradientBrush brush=new LinearGradientBrush(new Rectangle(0,0,Width,Height),beginColor,endColor,linearGradientMode))
+			{
+				//使用刷子绘图
+				e.Graphics.FillRectangle(brush,new Rectangle(0,0,Width,Height));
+			}
 			// The base paint runs after the fill, so the label text is drawn on top of the
 			// gradient.
 			base.OnPaint(e);
