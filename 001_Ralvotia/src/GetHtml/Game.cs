@@ -123,6 +123,7 @@ namespace Ralvotia.GetHtml
                         }
                         else
                         {
+                            kE = false;
                             Str = Str.Replace("@c" + i1.ToString() + "@", "&nbsp;");
                             Str = Str.Replace("@n" + i1.ToString() + "@", "");
                             k++;
