@@ -50,7 +50,8 @@ public class CopyTests : IDisposable
         File.WriteAllText(song.DLrcPath, "[00:01]");
         form.UDM.AddDownFile(song);
         form.UDM.AddDownFile(song);
-        Kiosk.Pump(() => DataHelper.ExecuteScalar("select count(*) from hdown").ToString() == "2");
+        // The charm rises after each logged row, so the second rise ends both copies.
+        Kiosk.Pump(() => DataHelper.ExecuteScalar("select charm from musicinfo").ToString() == "5");
 
         Assert.Equal("10001", File.ReadAllText(Path.Combine(local, "My Music", "歌.MP3")));
         Assert.Equal("[00:01]", File.ReadAllText(Path.Combine(local, "My Music", "歌.lrc")));
