@@ -13,7 +13,6 @@ namespace Ralvotia
         /// Holds each item copied in this session, at most once per DCode.
         /// </summary>
         public System.Collections.ArrayList ALRecord=new System.Collections.ArrayList();
-        private DownLoadIng.DSetDownInfo j;
         public bool IsStop = false;
         System.Collections.Queue QuDown = System.Collections.Queue.Synchronized(new System.Collections.Queue());
         System.Threading.AutoResetEvent autoResetEvent;
@@ -23,19 +22,7 @@ namespace Ralvotia
             this.Visible = false;
         }
 
-        public event Ralvotia.DownLoadIng.DSetDownInfo ESetDownInfo
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                j = (Ralvotia.DownLoadIng.DSetDownInfo)System.Delegate.Combine(j, value);
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                j = (Ralvotia.DownLoadIng.DSetDownInfo)System.Delegate.Remove(j, value);
-            }
-        }
+        public event DSetDownInfo ESetDownInfo;
 
         private void DownLoadIng_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -67,9 +54,9 @@ namespace Ralvotia
         {
             while (true)
             {
-                // j is called without a null check, so a subscriber must exist before Load starts
-                // this thread.
-                j(ALRecord);
+                // ESetDownInfo is raised without a null check, so a subscriber must exist before
+                // Load starts this thread.
+                ESetDownInfo(ALRecord);
                 this.Invoke(new DSetVis(SetVis), new object[] { false });
                 // AutoResetEvent releases one wait per Set; items queued while copying are still
                 // taken by the inner loop.

@@ -11,7 +11,6 @@ namespace Ralvotia
     {
         public DownLoadIng _DownLoadIng = new DownLoadIng();
         public delegate void DSetDownInfo(System.Collections.ArrayList AL);
-        private LocalPath.DSetDownInfo h;
         public LocalPath()
         {
             _DownLoadIng.ESetDownInfo += new DownLoadIng.DSetDownInfo(_DownLoadIng_ESetDownInfo);
@@ -36,24 +35,12 @@ namespace Ralvotia
             // AddDown before this point finds no event to signal.
             _DownLoadIng.Show();
             _DownLoadIng.Visible = false;
-            // h has no null check, so SetCur throws if no ESetDownInfo handler was added first.
-            h(_DownLoadIng.ALRecord);
+            // ESetDownInfo has no null check, so SetCur throws if no handler was added first.
+            ESetDownInfo(_DownLoadIng.ALRecord);
             _DownLoadIng.IsStop = false;
         }
 
-        public event Ralvotia.LocalPath.DSetDownInfo ESetDownInfo
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                h = (Ralvotia.LocalPath.DSetDownInfo)System.Delegate.Combine(h, value);
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                h = (Ralvotia.LocalPath.DSetDownInfo)System.Delegate.Remove(h, value);
-            }
-        }
+        public event DSetDownInfo ESetDownInfo;
 
         public System.Collections.ArrayList GetALRecord()
         {

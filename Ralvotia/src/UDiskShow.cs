@@ -13,7 +13,6 @@ namespace Ralvotia
         public DriveInfo _DriveInfo;
         public DownLoadIng _DownLoadIng = new DownLoadIng();
         public delegate void DSetDownInfo(System.Collections.ArrayList AL);
-        private UDiskShow.DSetDownInfo h;
 
         public UDiskShow()
         {
@@ -23,22 +22,10 @@ namespace Ralvotia
 
         void _DownLoadIng_ESetDownInfo(System.Collections.ArrayList AL)
         {
-            h(AL);
+            ESetDownInfo(AL);
         }
 
-        public event Ralvotia.UDiskShow.DSetDownInfo ESetDownInfo
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                h = (Ralvotia.UDiskShow.DSetDownInfo)System.Delegate.Combine(h, value);
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                h = (Ralvotia.UDiskShow.DSetDownInfo)System.Delegate.Remove(h, value);
-            }
-        }
+        public event DSetDownInfo ESetDownInfo;
 
         public void AddDownFile(DownClass DC)
         {
@@ -53,7 +40,7 @@ namespace Ralvotia
             // Show runs the Load handler that creates the wait event and starts the copy thread.
             _DownLoadIng.Show();
             _DownLoadIng.Visible = false;
-            h(_DownLoadIng.ALRecord);
+            ESetDownInfo(_DownLoadIng.ALRecord);
             _DownLoadIng.IsStop = false;
         }
 
