@@ -22,7 +22,7 @@ namespace Ralvotia
         /// <summary>
         /// 连续编号：只用第一个和最后一个编号
         /// </summary>
-        public bool Is1
+        public bool IsRange
         {
             get { return checkBox1.Checked; }
         }

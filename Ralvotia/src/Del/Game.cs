@@ -341,11 +341,11 @@ namespace Ralvotia.Del
             Pl.ShowDialog( );
             // These are read after the modal dialog closes.
             System.Collections.ArrayList Al = Pl.AlCode;
-            bool Isjx = Pl.Is1;
+            bool isRange = Pl.IsRange;
             if ( Al.Count > 0 )
             {
                 string sql_where = "  ";
-                if ( Isjx )
+                if ( isRange )
                 {
                     // Range mode takes the first and last entries as the bounds, so the list is
                     // expected in order. The comparison is on strings, so '10' sorts before '9'.

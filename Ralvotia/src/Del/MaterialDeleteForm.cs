@@ -379,14 +379,14 @@ namespace Ralvotia.Del
             PlaylistSelectDialog dlg = new PlaylistSelectDialog();
             dlg.ShowDialog();
             ArrayList al = dlg.AlCode;
-            bool Is1 = dlg.Is1;
+            bool isRange = dlg.IsRange;
 
             // If the dialog returns no codes, the grid keeps its previous contents.
             if (al.Count > 0)
             {
                 string str = "  ";
 
-                if (Is1)
+                if (isRange)
                 {
                     // In range mode only the first and last codes of the list are used, compared
                     // as strings. The list order decides the bounds, for example B001 to B010.
@@ -414,7 +414,7 @@ namespace Ralvotia.Del
 
                 dataGridView1.DataSource = table;
             }
-            // The dialog is disposed only after AlCode and Is1 have been read from it.
+            // The dialog is disposed only after AlCode and IsRange have been read from it.
             dlg.Dispose();
         }
     }

@@ -112,12 +112,12 @@ namespace Ralvotia.Del
             PlaylistSelectDialog pl = new PlaylistSelectDialog();
             pl.ShowDialog();
             System.Collections.ArrayList AL = pl.AlCode;
-            bool t = pl.Is1;
+            bool isRange = pl.IsRange;
             // Cancelling the dialog with no codes leaves the grid unchanged.
             if (AL.Count > 0)
             {
                 string strWhere = "  ";
-                if (t)
+                if (isRange)
                 {
                     // Range mode uses the first and last codes as string bounds, so the order in
                     // AlCode and text comparison decide which movies match.

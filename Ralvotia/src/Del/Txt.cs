@@ -133,13 +133,13 @@ namespace Ralvotia.Del
             PlaylistSelectDialog pls = new PlaylistSelectDialog();
             pls.ShowDialog();
             System.Collections.ArrayList al = pls.AlCode;
-            bool f = pls.Is1;
+            bool isRange = pls.IsRange;
             if (al.Count > 0)
             {
                 string str = "  ";
-                if (f)
+                if (isRange)
                 {
-                    // When Is1 is set, only the first and last codes are used, as an inclusive
+                    // When IsRange is set, only the first and last codes are used, as an inclusive
                     // string range. For example, "A01" and "A09" also match "A05" even if it was
                     // not in the list.
                     str = " (txtnumber>='" + al[0].ToString().Replace("'", "''") + "' and txtnumber <='" + al[al.Count - 1].ToString().Replace("'", "''") + "') ";
@@ -165,7 +165,7 @@ namespace Ralvotia.Del
                 }
                 dataGridView1.DataSource = dtall;
             }
-            // The dialog is disposed only after AlCode and Is1 have been read.
+            // The dialog is disposed only after AlCode and IsRange have been read.
             pls.Dispose();
         }
 
