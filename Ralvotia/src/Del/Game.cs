@@ -228,7 +228,7 @@ namespace Ralvotia.Del
             this.Controls.Add(this.label1);
             this.Name = "Game";
             this.Text = "游戏信息删除";
-            this.Load += new System.EventHandler(this.Music_Load);
+            this.Load += new System.EventHandler(this.Game_Load);
             this.groupBox4.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
@@ -238,7 +238,7 @@ namespace Ralvotia.Del
 
         #endregion
 
-		private void Music_Load(object sender, System.EventArgs e)
+		private void Game_Load(object sender, System.EventArgs e)
 		{
             // Only the designer columns are shown, matched by DataPropertyName. This must be set
             // before any DataSource is assigned.

@@ -234,7 +234,7 @@ namespace Ralvotia.Del
             this.Controls.Add(this.label1);
             this.Name = "Bk";
             this.Text = "学习资料信息删除";
-            this.Load += new EventHandler(this.Music_Load);
+            this.Load += new EventHandler(this.MaterialDeleteForm_Load);
             this.groupBox4.ResumeLayout(false);
             ((ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
@@ -247,7 +247,7 @@ namespace Ralvotia.Del
         /// <summary>
         /// 加载时候得到默认的值
         /// </summary>
-        private void Music_Load(object sender, EventArgs e)
+        private void MaterialDeleteForm_Load(object sender, EventArgs e)
         {
             // Only the five designer columns appear. They are bound by DataPropertyName to the
             // aliases used in the select statements: code, name, gs, path and bid.

@@ -195,7 +195,7 @@ namespace Ralvotia.Del
             this.Controls.Add(this.label1);
             this.Name = "Movie";
             this.Text = "电影信息删除";
-            this.Load += new System.EventHandler(this.Music_Load);
+            this.Load += new System.EventHandler(this.Movie_Load);
             this.groupBox4.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);

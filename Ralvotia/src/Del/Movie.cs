@@ -12,7 +12,7 @@ namespace Ralvotia.Del
             InitializeComponent();
         }
 
-        private void Music_Load(object sender, EventArgs e)
+        private void Movie_Load(object sender, EventArgs e)
         {
             dataGridView1.AutoGenerateColumns = false;
         }

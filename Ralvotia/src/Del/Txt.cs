@@ -17,7 +17,7 @@ namespace Ralvotia.Del
             InitializeComponent();
         }
 
-        private void Music_Load(object sender, EventArgs e)
+        private void Txt_Load(object sender, EventArgs e)
         {
             dataGridView1.AutoGenerateColumns = false;
         }
@@ -356,7 +356,7 @@ namespace Ralvotia.Del
             this.Controls.Add(this.label1);
             this.Name = "Txt";
             this.Text = "电子书信息删除";
-            this.Load += new System.EventHandler(this.Music_Load);
+            this.Load += new System.EventHandler(this.Txt_Load);
             this.groupBox4.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
