@@ -300,21 +300,21 @@ namespace Ralvotia
         private void menuPrintGame_Click(object sender, EventArgs e)
         {
             string path = Program.APPPath + "\\打印\\游戏";
-            new GetHtml.Game(path, Program._SysConfigClass.kfdh, Program.APPPath + "\\Template\\game1.htm", Program.APPPath + "\\Template\\game2.htm", Program.APPPath + "\\Template\\game.jpg").GetMusicHtml("全部");
+            new GetHtml.Game(path, Program._SysConfigClass.kfdh, Program.APPPath + "\\Template\\game1.htm", Program.APPPath + "\\Template\\game2.htm", Program.APPPath + "\\Template\\game.jpg").GetGameHtml("全部");
             MessageBox.Show("目录已生成在 " + path, "提示");
         }
 
         private void menuPrintMovie_Click(object sender, EventArgs e)
         {
             string path = Program.APPPath + "\\打印\\电影";
-            new GetHtml.Movie(path, Program._SysConfigClass.kfdh, Program.APPPath + "\\上传资源库").GetMusicHtml("");
+            new GetHtml.Movie(path, Program._SysConfigClass.kfdh, Program.APPPath + "\\上传资源库").GetMovieHtml("");
             MessageBox.Show("目录已生成在 " + path, "提示");
         }
 
         private void menuPrintMovie2_Click(object sender, EventArgs e)
         {
             string path = Program.APPPath + "\\打印\\短片小品";
-            new GetHtml.Movie2(path, Program._SysConfigClass.kfdh).GetMusicHtml();
+            new GetHtml.Movie2(path, Program._SysConfigClass.kfdh).GetMovieHtml();
             MessageBox.Show("目录已生成在 " + path, "提示");
         }
 

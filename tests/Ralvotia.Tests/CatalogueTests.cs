@@ -82,7 +82,7 @@ public class CatalogueTests : IDisposable
 
         // FC's 81 games fill pages 1 and 2; GB and MD get one page each, and each type starts
         // again on the first template; the game without a type is left out.
-        new Game(output, Phone, a, b, bg).GetMusicHtml("全部");
+        new Game(output, Phone, a, b, bg).GetGameHtml("全部");
 
         Assert.Equal(new[] { "game.jpg", "游戏0001.html", "游戏0002.html", "游戏0003.html", "游戏0004.html" }, Files(output));
         Assert.Equal("bg", File.ReadAllText(Path.Combine(output, "game.jpg")));
@@ -134,7 +134,7 @@ public class CatalogueTests : IDisposable
             Movie("D" + i.ToString("00"), "影" + i, "片", 0);
         }
 
-        new Movie(output, Phone, "pics").GetMusicHtml("");
+        new Movie(output, Phone, "pics").GetMovieHtml("");
 
         Assert.Equal(new[] { "电影0001.html", "电影0002.html" }, Files(output));
         string first = Read(output, "电影", 1), second = Read(output, "电影", 2);
@@ -159,7 +159,7 @@ public class CatalogueTests : IDisposable
             Movie("S" + i.ToString("000"), "短" + i, "短片小品", 0);
         }
 
-        new Movie2(output, Phone).GetMusicHtml();
+        new Movie2(output, Phone).GetMovieHtml();
 
         Assert.Equal(new[] { "电影0001.html", "电影0002.html" }, Files(output));
         string first = Read(output, "电影", 1), second = Read(output, "电影", 2);

@@ -11,7 +11,7 @@ namespace Ralvotia.GetHtml
     public class Game
     {
         public string Path = "";
-        public string ServiceCode = "";
+        public string ServicePhone = "";
         private string TempStr = "";
         private string TempStr2 = "";
         private string BGStr = "";
@@ -21,7 +21,7 @@ namespace Ralvotia.GetHtml
         public Game(string _Path, string _Kfdh, string _TempPath, string _TempPath2, string _BGStr)
         {
             Path = _Path;
-            ServiceCode = _Kfdh;
+            ServicePhone = _Kfdh;
             BGStr = _BGStr;
             TempStr = "";
             StreamReader sr = new StreamReader(_TempPath);
@@ -38,7 +38,7 @@ namespace Ralvotia.GetHtml
         /// "全部" means all file types, one run per distinct non-empty filetype; page numbering
         /// continues across types and the output folder is wiped first.
         /// </summary>
-        public void GetMusicHtml(string kname)
+        public void GetGameHtml(string kname)
         {
             try
             {
@@ -61,15 +61,15 @@ namespace Ralvotia.GetHtml
                 foreach (DataRow dr in tkname.Rows)
                 {
                     if (dr["filetype"] != null && dr["filetype"].ToString() != "")
-                        GetMusicHtml2(dr["filetype"].ToString());
+                        GetTypeHtml(dr["filetype"].ToString());
                 }
             }
             else
             {
-                GetMusicHtml2(kname);
+                GetTypeHtml(kname);
             }
         }
-        public void GetMusicHtml2(string kname)
+        public void GetTypeHtml(string kname)
         {
 
             string Str = TempStr;
@@ -141,7 +141,7 @@ namespace Ralvotia.GetHtml
                     Str = Str.Replace("@s@", Program.APPPath + "\\打印");
                     Str = Str.Replace("@bh@", "编号");
                     Str = Str.Replace("@mc@", "名称");
-                    Str = Str.Replace("@kf@", "星辰手机下载系统客服：" + ServiceCode);
+                    Str = Str.Replace("@kf@", "星辰手机下载系统客服：" + ServicePhone);
                     Str = Str.Replace("@bg@", "game");
                     // Files are named by a four-digit page number, e.g. page 7 gives 游戏0007.html.
                     StreamWriter fs = new StreamWriter(Path + "\\游戏" + page.ToString("0000") + ".html", false, System.Text.Encoding.Default);

@@ -28,7 +28,7 @@ namespace Ralvotia.GetHtml
 			Kfdh=_Kfdh;
 			PicPath=_PicPath;
 		}
-		public void GetMusicHtml(string str)
+		public void GetMovieHtml(string str)
 		{
 			try
 			{

@@ -37,7 +37,7 @@ namespace Ralvotia.GetHtml
         /// <summary>
         /// 得到电影数据
         /// </summary>
-        public void GetMusicHtml()
+        public void GetMovieHtml()
         {
             try
             {
