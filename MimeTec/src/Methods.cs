@@ -136,7 +136,7 @@ namespace MimeTec
                 string StrTrans = ic.ToString(null);
                 try
                 {
-                    decimal _return = decimal.Parse(StrTrans, System.Globalization.NumberStyles.Number);
+                    decimal.Parse(StrTrans, System.Globalization.NumberStyles.Number);
                     return true;
                 }
                 catch (Exception)
@@ -272,9 +272,9 @@ namespace MimeTec
                             result = Int32.MinValue + (result & Int32.MaxValue);
                         }
                     }
-                    else if ((digitCount > 2 || ch == '%') && result > 0x7FFF)
+                    else if ((digitCount > 2 || ch == '%') && result > Int16.MaxValue)
                     {
-                        result = Int16.MinValue + (result & 0x7FFF);
+                        result = Int16.MinValue + (result & Int16.MaxValue);
                     }
                 }
             }
@@ -350,9 +350,9 @@ namespace MimeTec
                             result = Int32.MinValue + (result & Int32.MaxValue);
                         }
                     }
-                    else if ((result > 0xFF || ch == '%') && result > 0x7FFF)
+                    else if ((result > 0xFF || ch == '%') && result > Int16.MaxValue)
                     {
-                        result = Int16.MinValue + (result & 0x7FFF);
+                        result = Int16.MinValue + (result & Int16.MaxValue);
                     }
                 }
             }
@@ -371,7 +371,7 @@ namespace MimeTec
                 result = (Int32)result;
             }
 
-            return (double)result;
+            return result;
         }
 
         public static string MD5HashText( string TextToHash )
@@ -682,7 +682,7 @@ namespace MimeTec
                 {
                     try
                     {
-                        DateTime _return = Convert.ToDateTime(((string)Expression));
+                        Convert.ToDateTime((string)Expression);
                         return true;
                     }
                     catch (Exception)
@@ -700,7 +700,7 @@ namespace MimeTec
             //调用外部程序
             ProcessStartInfo info = new ProcessStartInfo();
             info.FileName = file;
-            Process ps = Process.Start(info);
+            Process.Start(info);
         }
         #endregion
         #region 注册代码
@@ -762,8 +762,7 @@ namespace MimeTec
                 srcWidth = srcWidth * fixHeight / srcHeight;
                 srcHeight = fixHeight;
             }
-            System.Drawing.Image img1 = img.GetThumbnailImage(srcWidth, srcHeight, null, default(System.IntPtr));
-            return img1;
+            return img.GetThumbnailImage(srcWidth, srcHeight, null, IntPtr.Zero);
         }
 
         public static void XTYXQ()
@@ -1073,9 +1072,7 @@ namespace MimeTec
                 case '#':
                     return RetVal;
                 case '@':
-               
-                    double _tempd = Convert.ToDouble( new decimal(RetVal));
-                    return _tempd;
+                    return Convert.ToDouble(new decimal(RetVal));
             }
 
             return RetVal;
