@@ -229,7 +229,7 @@ namespace Ralvotia
             VolumeDeviceClass volumeDevices = new VolumeDeviceClass();
             foreach (Volume device in volumeDevices.Devices)
             {
-                if ((device.IsUsb == true))
+                if (device.IsUsb)
                 {
                     if (device.LogicalDrive == null || device.LogicalDrive.Length == 0)
                     {

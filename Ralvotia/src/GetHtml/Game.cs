@@ -130,7 +130,7 @@ namespace Ralvotia.GetHtml
                         }
                     }
                     kE = k < Table.Rows.Count;
-                    Str = Str.Replace("@p@", "第" + page + "页".ToString());
+                    Str = Str.Replace("@p@", "第" + page + "页");
                     string st = "";
                     // Puts each character of the type name on its own line for a vertical title.
                     for (int i = 0; i < kname.Length; i++)
