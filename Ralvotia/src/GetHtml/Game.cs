@@ -93,23 +93,23 @@ namespace Ralvotia.GetHtml
                     }
                 }
                 int k = 0;
-                bool kE = true;
-                bool ki = true;
+                bool morePages = true;
+                bool oddPage = true;
                 // Pages are written until the rows run out: with 80 rows the first page fills all
                 // slots and is the last.
-                while (kE)
+                while (morePages)
                 {
                     // Odd pages use TempStr and even pages TempStr2, restarting with TempStr for
                     // every type.
-                    if (ki)
+                    if (oddPage)
                     {
                         Str = TempStr;
-                        ki = false;
+                        oddPage = false;
                     }
                     else
                     {
                         Str = TempStr2;
-                        ki = true;
+                        oddPage = true;
                     }
                     // Slots @c1@..@c80@ and @n1@..@n80@ are filled in order; k keeps running
                     // across pages, so page 2 starts at row 80.
@@ -123,13 +123,13 @@ namespace Ralvotia.GetHtml
                         }
                         else
                         {
-                            kE = false;
+                            morePages = false;
                             Str = Str.Replace("@c" + i1.ToString() + "@", "&nbsp;");
                             Str = Str.Replace("@n" + i1.ToString() + "@", "");
                             k++;
                         }
                     }
-                    kE = k < Table.Rows.Count;
+                    morePages = k < Table.Rows.Count;
                     Str = Str.Replace("@p@", "第" + page + "页");
                     string st = "";
                     // Puts each character of the type name on its own line for a vertical title.
